@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reactive;
+using System.Reactive.Concurrency;
+using System.Reactive.Linq;
+using Demo.Domain.UseCase;
+using ReactiveUI;
+using System.Threading.Tasks;
+using Demo.Domain.Model;
+using Demo.Domain.Types;
+using Presence.Desktop.Models;
+using DynamicData.Alias;
+
+
+namespace Presence.Desktop.ViewModels;
+
+/// <summary>
+/// Group list page: loads groups in the background, reloads students whenever a group is picked,
+/// and imports, renames or deletes students.
+/// </summary>
+public class GroupViewModel : ViewModelBase, IRoutableViewModel
+{
+    private readonly IUserUseCase _userUseCase;
+
+    public ObservableCollection<GroupPresenter> Groups { get; } = new();
+    public ObservableCollection<UserPresenter> Users { get; } = new();
+    private GroupPresenter _selectedGroupItem;
+
+    /// <summary>
+    /// Setting a non-null group starts a background reload of its students; setting null leaves the
+    /// current list as it is.
+    /// </summary>
+    public GroupPresenter SelectedGroupItem
+    {
+        get => _selectedGroupItem;
+        set
+        {
+            this.RaiseAndSetIfChanged(ref _selectedGroupItem, value);
+            if (value != null)
+                Task.Run(() => LoadUsers(SelectedGroupItem.Id));
+        }
+    }
+
+
+    /// <summary>
+    /// Holds a single fixed entry that is not read anywhere in this class.
+    /// </summary>
+    public ObservableCollection<string> SecondComboBoxItems { get; } = ["Наименование предмета"];
+
+    private string? _selectedSecondItem;
+
+    public string? SelectedSecondItem
+    {
+        get => _selectedSecondItem;
+        set => this.RaiseAndSetIfChanged(ref _selectedSecondItem, value);
+    }
+
+    private UserPresenter _selectedUser;
+
+    public UserPresenter? SelectedUser
+    {
+        get => _selectedUser;
+        set => this.RaiseAndSetIfChanged(ref _selectedUser, value);
+    }
+
+    private ObservableCollection<UserPresenter> _selectedUsers = new();
+
+    public ObservableCollection<UserPresenter> SelectedUsers
+    {
+        get => _selectedUsers;
+        set => this.RaiseAndSetIfChanged(ref _selectedUsers, value);
+    }
+
+    private bool _isMultipleUsersSelected;
+
+    public bool IsMultipleUsersSelected
+    {
+        get => _isMultipleUsersSelected;
+        set => this.RaiseAndSetIfChanged(ref _isMultipleUsersSelected, value);
+    }
+
+    private string? _newFIO;
+
+    public string? NewFIO
+    {
+        get => _newFIO;
+        set => this.RaiseAndSetIfChanged(ref _newFIO, value);
+    }
+
+    private UserPresenter? _selectedUserForUpdate;
+
+    public UserPresenter? SelectedUserForUpdate
+    {
+        get => _selectedUserForUpdate;
+        set => this.RaiseAndSetIfChanged(ref _selectedUserForUpdate, value);
+    }
+
+    public ReactiveCommand<Unit, Unit> ButtonRemoveUsersByGroup { get; }
+    public ReactiveCommand<Unit, Unit> ImportStudentsCommand { get; }
+    public ReactiveCommand<IEnumerable<UserPresenter>, Unit> RemoveSelectedUsersCommand { get; }
+    public ReactiveCommand<UserPresenter, Unit> UpdateUserFIOCommand { get; }
+    public ReactiveCommand<Unit, Unit> GoBackCommand { get; }
+
+    public GroupViewModel(IGroupUseCase groupUseCase, IUserUseCase userUseCase, IScreen hostScreen)
+    {
+        HostScreen = hostScreen;
+        _userUseCase = userUseCase;
+        Task.Run(() => LoadGroups(groupUseCase));
+        // Flag is true only when two or more students are selected; zero or one gives false.
+        SelectedUsers.CollectionChanged += (_, _) =>
+        {
+            IsMultipleUsersSelected = SelectedUsers.Count switch
+            {
+                > 1 => true,
+                _ => false
+            };
+        };
+
+        // Deletes every listed student one at a time, then clears the list; an empty list does
+        // nothing.
+        ButtonRemoveUsersByGroup = ReactiveCommand.CreateFromTask(async () =>
+        {
+            if (Users == null || !Users.Any()) return;
+            foreach (var user in Users)
+            {
+                await userUseCase.DeleteAsync(user.Guid);
+            }
+
+            Users.Clear();
+        });
+        if (HostScreen == null) throw new ArgumentNullException(nameof(HostScreen));
+        // Runs on the UI thread and reads the SelectedUsers property rather than the command
+        // parameter, so the parameter is ignored.
+        RemoveSelectedUsersCommand = ReactiveCommand.CreateFromObservable((IEnumerable<UserPresenter> selectedUsers) => Observable.Start(() =>
+        {
+            if (SelectedUsers.Count == 0) return;
+            // Deletion is started without awaiting, so rows leave the list before the store
+            // deletes finish and a failed delete does not put them back.
+            Observable.StartAsync(async () =>
+            {
+                foreach (var user in SelectedUsers.ToList())
+                {
+                    await userUseCase.DeleteAsync(user.Guid);
+                }
+            });
+            // Iterates a copy because removing rows from Users can change SelectedUsers through
+            // the grid binding.
+            foreach (var user in SelectedUsers.ToList())
+            {
+                Users.Remove(user);
+            }
+        }, RxApp.MainThreadScheduler));
+        // Does nothing when no row is chosen or the new name is blank.
+        UpdateUserFIOCommand = ReactiveCommand.CreateFromObservable((UserPresenter selectedUserForUpdate) =>
+            Observable.Start(() =>
+            {
+                if (SelectedUserForUpdate == null || string.IsNullOrWhiteSpace(NewFIO)) return;
+                // The stored user is updated in the background while the row is renamed at once,
+                // so a failed save still shows the new name.
+                Observable.StartAsync(async () =>
+                {
+                    var user = await userUseCase.GetUserById(selectedUserForUpdate.Guid);
+                    user.Name = NewFIO;
+                    await userUseCase.UpdateAsync(user);
+                }).Subscribe();
+
+
+                // UserPresenter.Name raises no change notification, so the grid may not show the
+                // new name until the row is redrawn.
+                SelectedUserForUpdate.Name = NewFIO;
+            }, RxApp.MainThreadScheduler));
+
+        // Needs a selected group so the list can be reloaded after import; any error is written to
+        // the console and the list stays unchanged.
+        ImportStudentsCommand = ReactiveCommand.CreateFromTask(async () =>
+        {
+            try
+            {
+                if (SelectedGroupItem == null) return;
+                var uri = await LoadFile();
+                if (string.IsNullOrEmpty(uri)) return;
+                await userUseCase.ImportStudents(uri);
+
+                var users = await userUseCase.GetAllUsersAssociatedWithGroup(SelectedGroupItem.Id);
+                Users.Clear();
+                // Clears the rename box so an old name is not applied to a newly loaded student.
+                NewFIO = null;
+                foreach (var user in users)
+                {
+                    Users.Add(new UserPresenter()
+                    {
+                        Guid = user.Id,
+                        Name = user.Name,
+                        Group = new GroupPresenter()
+                        {
+                            Id = SelectedGroupItem.Id,
+                            Name = user.Group.Name
+                        }
+                    });
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+            }
+        });
+
+        GoBackCommand = ReactiveCommand.CreateFromObservable(() => HostScreen.Router.NavigateBack.Execute());
+    }
+
+    public string UrlPathSegment { get; } = "group";
+    public IScreen HostScreen { get; }
+
+    private async Task LoadGroups(IGroupUseCase groupUseCase)
+    {
+        var groupEntries = await groupUseCase.GetAll();
+        if (!groupEntries.Any()) return;
+
+        foreach (var groupEntry in groupEntries)
+        {
+            // Each add is scheduled onto the UI thread because this method runs from Task.Run.
+            RxApp.MainThreadScheduler.Schedule(() =>
+                Groups.Add(new GroupPresenter()
+                {
+                    Id = groupEntry.Id,
+                    Name = groupEntry.Name,
+                }));
+        }
+    }
+
+    /// <summary>
+    /// Clear and the adds are queued in order on the UI thread, so the old list is emptied before
+    /// new rows arrive.
+    /// </summary>
+    private async Task LoadUsers(int groupId)
+    {
+        var userEntries = await _userUseCase.GetAllUsersAssociatedWithGroup(groupId);
+        RxApp.MainThreadScheduler.Schedule(() => Users.Clear());
+
+        if (userEntries == null || !userEntries.Any()) return;
+
+        foreach (var userEntry in userEntries)
+        {
+            RxApp.MainThreadScheduler.Schedule(() =>
+                Users.Add(new UserPresenter
+                {
+                    Guid = userEntry.Id,
+                    Name = userEntry.Name,
+                    Group = new GroupPresenter
+                    {
+                        Id = SelectedGroupItem!.Id,
+                        Name = userEntry.Group.Name,
+                    }
+                }));
+        }
+    }
+}
