@@ -31,6 +31,9 @@ class Program
 
         app.MapControllers();
 
+        using (var scope = app.Services.CreateScope())
+            scope.ServiceProvider.GetRequiredService<RemoteDatabaseContext>().Database.EnsureCreated();
+
         app.Run();
     }
 }

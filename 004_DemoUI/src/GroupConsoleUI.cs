@@ -1,14 +1,22 @@
 using Demo.Domain.Models;
-using Demo.Domain.Services;
+using Demo.Domain.UseCase;
 
 namespace Demo.UI;
 
 public class GroupConsoleUI
 {
+    private readonly IGroupUseCase _groupService;
+    private readonly IUserUseCase _userService;
+
+    public GroupConsoleUI(IGroupUseCase groupService, IUserUseCase userService)
+    {
+        _groupService = groupService;
+        _userService = userService;
+    }
+
     public void DisplayAllGroups()
     {
-        var _groupService = new GroupService();
-        var groups = _groupService.GetAll();
+        var groups = _groupService.GetAllGroups();
         // Null prints the fallback message; an empty list prints nothing at all, not even that
         // message.
         if (groups != null) 
@@ -19,8 +27,7 @@ public class GroupConsoleUI
 
     public void DisplayGroupByID(int ID)
     {
-        var groupService = new GroupService();
-        var group = groupService.GetGroupByID(ID);
+        var group = _groupService.GetGroupById(ID);
         if (group is not null)
             Console.WriteLine($"{group.ID}||{group.Name}");
         else
@@ -29,8 +36,7 @@ public class GroupConsoleUI
 
     public void CreateNewGroup(string Name)
     {
-        var _groupService = new GroupService();
-        _groupService.CreateNewGroup(Name);
+        _groupService.CreateGroup(Name);
         // The confirmation is printed unconditionally after the call, so it appears even if the
         // service created nothing.
         Console.WriteLine($"Создана Группа {Name}");
@@ -38,32 +44,27 @@ public class GroupConsoleUI
 
     public void UpdateGroupName(Group group)
     {
-        var _groupService = new GroupService();
         // No confirmation is printed here, unlike create and remove.
-        _groupService.UpdateGroupName(group);
+        _groupService.UpdateGroup(group);
     }
 
     public void RemoveGroupByID(int ID)
     {
-        var _removeGroup = new GroupService();
-        _removeGroup.RemoveGroupByID(ID);
+        _groupService.RemoveGroupByID(ID);
         // Printed regardless of whether a group with this ID existed.
         Console.WriteLine($"Группа с ID {ID} Удалена");
     }
     
     public void DisplayAllBoutGroup(int groupID)
     {
-        var _generatePresenceToGroup = new GroupService();
-        var groupBout = _generatePresenceToGroup.GetAllBoutGroup(groupID);
+        var groupBout = _userService.GetUsersByGroupID(groupID);
         // Only a null result reaches the fallback message; an empty list still prints the header.
         if (groupBout != null)
         {
-            // Tab padding is sized for a 36-character Guid so the header roughly aligns with the
-            // rows.
-            Console.WriteLine("Имя"+"\t\t"+"|"+"Guid"+"\t\t\t\t\t\t\t\t"+"|"+"роль");
+            Console.WriteLine("Имя"+"\t\t"+"|"+"Guid");
             foreach (var bout in groupBout)
             {
-                Console.WriteLine($"{bout.Name}  | {bout.Guid} | {bout.Role}");
+                Console.WriteLine($"{bout.FIO}  | {bout.Guid}");
             }
         }
         else

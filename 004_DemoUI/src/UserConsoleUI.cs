@@ -1,21 +1,27 @@
 using Demo.Domain.Models;
-using Demo.Domain.Services;
+using Demo.Domain.UseCase;
 
 namespace Demo.UI;
 
 public class UserConsoleUI
 {
+    private readonly IUserUseCase _userService;
+
+    public UserConsoleUI(IUserUseCase userService)
+    {
+        _userService = userService;
+    }
+
     public void DisplayAllUsers()
     {
-        var _userService = new UserService();
-        var users = _userService.ListAllUser();
+        var users = _userService.GetAllUsers();
         // A null result prints the not-found message; an empty list prints only the header row.
         if (users != null)
         {
-            Console.WriteLine($"ID||Guid||Name||Role||EntryYear    ||IsActive||Group");
+            Console.WriteLine($"Guid||Name||Group");
             foreach (var user in users)
                 Console.WriteLine(
-                    $"{user.ID}||{user.Guid}||{user.Name}||{user.Role}||{user.EntryYear}||{user.IsActive}||{user.Group}");
+                    $"{user.Guid}||{user.FIO}||{user.Group.Name}");
         }
         else
         {
@@ -29,8 +35,7 @@ public class UserConsoleUI
     /// </summary>
     public void RemoveUserByGuid(Guid guidUser)
     {
-        var removeUser = new UserService();
-        removeUser.RemoveUserByGuid(guidUser);
+        _userService.RemoveUserByGuid(guidUser);
     }
 
     /// <summary>
@@ -39,20 +44,18 @@ public class UserConsoleUI
     /// </summary>
     public void UpdateUserByGuid(User user)
     {
-        var updateUser = new UserService();
-        updateUser.UpdateUserByGuid(user);
+        _userService.UpdateUser(user);
     }
 
     public void DisplayUserByGuid(Guid guid)
     {
-        var userService = new UserService();
-        var user = userService.GetUserFromGuid(guid);
+        var user = _userService.GetUserByGuid(guid);
         if (user is not null)
         {
             // Header column spacing matches the list screen so both outputs line up the same way.
-            Console.WriteLine($"ID||Guid||Name||Role||EntryYear    ||IsActive||Group");
+            Console.WriteLine($"Guid||Name||Group");
             Console.WriteLine(
-                $"{user.ID}||{user.Guid}||{user.Name}||{user.Role}||{user.EntryYear}||{user.IsActive}||{user.Group}");
+                $"{user.Guid}||{user.FIO}||{user.Group.Name}");
         }
         else
         {

@@ -28,11 +28,15 @@ class Program
         services.AddSingleton<IAdminUseCase, AdminUseCase>();
 
         services.AddSingleton<UserConsoleUI>();
+        services.AddSingleton<GroupConsoleUI>();
+        services.AddSingleton<PresenceConsoleUI>();
         services.AddSingleton<AdminConsoleUI>();
         services.AddSingleton<MainMenuUI>();
 
         var serviceProvider = services.BuildServiceProvider();
+        serviceProvider.GetRequiredService<RemoteDatabaseContext>().Database.EnsureCreated();
         // GetService returns null for an unregistered type; MainMenuUI is registered above.
         var mainMenu = serviceProvider.GetService<MainMenuUI>();
+        mainMenu.DisplayMenu();
     }
 }

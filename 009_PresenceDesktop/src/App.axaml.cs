@@ -5,6 +5,7 @@ using Avalonia.Data.Core.Plugins;
 using Avalonia.Markup.Xaml;
 using Microsoft.Extensions.DependencyInjection;
 using Presence.Desktop.DI;
+using Demo.Data.RemoteData.RemoteDataBase;
 using Presence.Desktop.ViewModels;
 
 namespace Presence.Desktop;
@@ -38,11 +39,11 @@ public class App : Application
             // Assigned before the window is created because the MainWindowViewModel constructor
             // navigates to StartViewModel straight away.
             ServiceProvider = serviceProvider;
-            // This view model is created directly rather than taken from the container, so the
-            // registered MainWindowViewModel singleton is a separate instance.
+            serviceProvider.GetRequiredService<RemoteDatabaseContext>().Database.EnsureCreated();
+            // Taken from the container, so the window's view model is the IScreen every page uses.
             desktop.MainWindow = new Views.MainWindow()
             {
-                DataContext = new MainWindowViewModel(serviceProvider)
+                DataContext = serviceProvider.GetRequiredService<MainWindowViewModel>()
             };
                }
 

@@ -47,7 +47,7 @@ namespace Demo.Domain.UseCase
 
             using var workbook = new XLWorkbook();
             // The sheet is named after the numeric group ID, not the group's name.
-            var worksheet = workbook.Worksheets.Add(groupID);
+            var worksheet = workbook.Worksheets.Add(groupID.ToString());
 
             // Заголовки для групп
             worksheet.Cell(1, 1).Value = "FIO";

@@ -64,5 +64,12 @@ namespace Demo.Domain.UseCase
         /// <param name="groupID">Group's id</param>
         /// <returns>Select all users (list)</returns>
         List<User> GetUsersByGroupID(int groupID);
+
+        /// <summary>
+        /// Import students from a file
+        /// </summary>
+        /// <param name="path">file path, one student a line: "FIO Guid GroupID GroupName"</param>
+        /// <returns>Insert users (bool)</returns>
+        bool ImportStudents(string path);
     }
 }

@@ -89,6 +89,16 @@ public class UserUseCase : IUserUseCase{
         return true;
     }
 
+    /// <summary>
+    /// Each line is read with User.Parse and created in the group named on it.
+    /// </summary>
+    public bool ImportStudents(string path){
+        foreach (var line in File.ReadAllLines(path))
+            CreateUser(User.Parse(line));
+
+        return true;
+    }
+
     public bool CreateUserUI(string FIO, string GroupName){
         _repositoryUserImpl.CreateUser(FIO, GroupName);
         

@@ -1,10 +1,11 @@
 using System;
 using Avalonia.Controls;
-using Demo.Domain.Repository;
+using Demo.Data.Repository;
+using Demo.Data.RemoteData.RemoteDataBase;
 using Demo.Domain.UseCase;
 using Presence.Desktop.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
-using Demo.Presentation;
+using ReactiveUI;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia;
 
@@ -19,10 +20,10 @@ public static class ServiceColletionExtensions
         // lifetime throws InvalidOperationException.
         collection.AddSingleton<IClassicDesktopStyleApplicationLifetime>( (provider => Application.Current!.ApplicationLifetime as IClassicDesktopStyleApplicationLifetime ?? throw new InvalidOperationException()));
         collection.AddSingleton<MainWindowViewModel>();
+        collection.AddSingleton<IScreen>(provider => provider.GetRequiredService<MainWindowViewModel>());
         collection.AddTransient<StartViewModel>();
         collection.AddTransient<PresenceViewModel>();
-        // GroupViewModel takes an IScreen, which is not registered, so the container singleton
-        // MainWindowViewModel is passed in by hand as the host screen.
+        // The container singleton MainWindowViewModel is passed in by hand as the host screen.
         collection.AddTransient<GroupViewModel>(provider =>
         {
             var window = provider.GetRequiredService<MainWindowViewModel>();
@@ -35,17 +36,16 @@ public static class ServiceColletionExtensions
 
 
         
-        collection.AddTransient<IGroupUseCase, GroupUseCaseImpl>();
-        // Presence and subject use cases are singletons, but their repositories are transient, so
-        // each singleton keeps the repository instances it was built with.
-        collection.AddSingleton<IPresenceUseCase, PresenceUseCaseImpl>();
-        collection.AddSingleton<ISubjectUseCase, SubjectUseCaseImpl>();
-        collection.AddTransient<IUserUseCase, UserUseCaseImpl>();
+        collection.AddTransient<IGroupUseCase, GroupUseCase>();
+        // The presence use case is a singleton, but its repositories are transient, so the
+        // singleton keeps the repository instances it was built with.
+        collection.AddSingleton<IPresenceUseCase, PresenceUseCase>();
+        collection.AddTransient<IUserUseCase, UserUseCase>();
         
-        collection.AddTransient<IGroupRepository, GroupRepositoryImpl>();
-        collection.AddTransient<IUserRepository, UserRepositoryImpl>();
-        collection.AddTransient<IPresenceRepository, PresenceRepositoryImpl>();
-        collection.AddTransient<ISubjectRepository, SubjectRepositoryImpl>();
-        collection.AddTransient<ISubjectRepository, SubjectRepositoryImpl>();
+        collection.AddTransient<IGroupRepository, SQLGroupRepositoryImpl>();
+        collection.AddTransient<IUserRepository, SQLUserRepositoryImpl>();
+        collection.AddTransient<IPresenceRepository, SQLPresenceRepositoryImpl>();
+        // Transient: the view models load on background tasks, and a context serves one thread.
+        collection.AddTransient<RemoteDatabaseContext>();
     }
 }

@@ -1,4 +1,3 @@
-using Demo.Domain.Model;
 using Demo.Domain.UseCase;
 using ReactiveUI;
 using System;

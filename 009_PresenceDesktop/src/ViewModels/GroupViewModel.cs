@@ -8,10 +8,11 @@ using System.Reactive.Linq;
 using Demo.Domain.UseCase;
 using ReactiveUI;
 using System.Threading.Tasks;
-using Demo.Domain.Model;
-using Demo.Domain.Types;
 using Presence.Desktop.Models;
 using DynamicData.Alias;
+using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Platform.Storage;
+using Microsoft.Extensions.DependencyInjection;
 
 
 namespace Presence.Desktop.ViewModels;
@@ -101,7 +102,7 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
     public ReactiveCommand<Unit, Unit> ImportStudentsCommand { get; }
     public ReactiveCommand<IEnumerable<UserPresenter>, Unit> RemoveSelectedUsersCommand { get; }
     public ReactiveCommand<UserPresenter, Unit> UpdateUserFIOCommand { get; }
-    public ReactiveCommand<Unit, Unit> GoBackCommand { get; }
+    public ReactiveCommand<Unit, IRoutableViewModel> GoBackCommand { get; }
 
     public GroupViewModel(IGroupUseCase groupUseCase, IUserUseCase userUseCase, IScreen hostScreen)
     {
@@ -125,7 +126,7 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
             if (Users == null || !Users.Any()) return;
             foreach (var user in Users)
             {
-                await userUseCase.DeleteAsync(user.Guid);
+                userUseCase.RemoveUserByGuid(user.Guid);
             }
 
             Users.Clear();
@@ -136,13 +137,12 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
         RemoveSelectedUsersCommand = ReactiveCommand.CreateFromObservable((IEnumerable<UserPresenter> selectedUsers) => Observable.Start(() =>
         {
             if (SelectedUsers.Count == 0) return;
-            // Deletion is started without awaiting, so rows leave the list before the store
-            // deletes finish and a failed delete does not put them back.
+            // A failed delete is not reported and does not put the rows back.
             Observable.StartAsync(async () =>
             {
                 foreach (var user in SelectedUsers.ToList())
                 {
-                    await userUseCase.DeleteAsync(user.Guid);
+                    userUseCase.RemoveUserByGuid(user.Guid);
                 }
             });
             // Iterates a copy because removing rows from Users can change SelectedUsers through
@@ -157,13 +157,12 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
             Observable.Start(() =>
             {
                 if (SelectedUserForUpdate == null || string.IsNullOrWhiteSpace(NewFIO)) return;
-                // The stored user is updated in the background while the row is renamed at once,
-                // so a failed save still shows the new name.
+                // The stored user is updated first, then the row is renamed.
                 Observable.StartAsync(async () =>
                 {
-                    var user = await userUseCase.GetUserById(selectedUserForUpdate.Guid);
-                    user.Name = NewFIO;
-                    await userUseCase.UpdateAsync(user);
+                    var user = userUseCase.GetUserByGuid(selectedUserForUpdate.Guid);
+                    user.FIO = NewFIO;
+                    userUseCase.UpdateUser(user);
                 }).Subscribe();
 
 
@@ -181,9 +180,9 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
                 if (SelectedGroupItem == null) return;
                 var uri = await LoadFile();
                 if (string.IsNullOrEmpty(uri)) return;
-                await userUseCase.ImportStudents(uri);
+                userUseCase.ImportStudents(uri);
 
-                var users = await userUseCase.GetAllUsersAssociatedWithGroup(SelectedGroupItem.Id);
+                var users = userUseCase.GetUsersByGroupID(SelectedGroupItem.Id);
                 Users.Clear();
                 // Clears the rename box so an old name is not applied to a newly loaded student.
                 NewFIO = null;
@@ -191,8 +190,8 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
                 {
                     Users.Add(new UserPresenter()
                     {
-                        Guid = user.Id,
-                        Name = user.Name,
+                        Guid = user.Guid,
+                        Name = user.FIO,
                         Group = new GroupPresenter()
                         {
                             Id = SelectedGroupItem.Id,
@@ -210,12 +209,23 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
         GoBackCommand = ReactiveCommand.CreateFromObservable(() => HostScreen.Router.NavigateBack.Execute());
     }
 
+    /// <summary>
+    /// Opens the system file picker on the main window; returns the chosen file's local path, or
+    /// null when nothing is chosen.
+    /// </summary>
+    private async Task<string?> LoadFile()
+    {
+        var mainWindow = App.ServiceProvider.GetRequiredService<IClassicDesktopStyleApplicationLifetime>().MainWindow!;
+        var files = await mainWindow.StorageProvider.OpenFilePickerAsync(new FilePickerOpenOptions { AllowMultiple = false });
+        return files.FirstOrDefault()?.TryGetLocalPath();
+    }
+
     public string UrlPathSegment { get; } = "group";
     public IScreen HostScreen { get; }
 
     private async Task LoadGroups(IGroupUseCase groupUseCase)
     {
-        var groupEntries = await groupUseCase.GetAll();
+        var groupEntries = groupUseCase.GetAllGroups();
         if (!groupEntries.Any()) return;
 
         foreach (var groupEntry in groupEntries)
@@ -224,7 +234,7 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
             RxApp.MainThreadScheduler.Schedule(() =>
                 Groups.Add(new GroupPresenter()
                 {
-                    Id = groupEntry.Id,
+                    Id = groupEntry.ID,
                     Name = groupEntry.Name,
                 }));
         }
@@ -236,7 +246,7 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
     /// </summary>
     private async Task LoadUsers(int groupId)
     {
-        var userEntries = await _userUseCase.GetAllUsersAssociatedWithGroup(groupId);
+        var userEntries = _userUseCase.GetUsersByGroupID(groupId);
         RxApp.MainThreadScheduler.Schedule(() => Users.Clear());
 
         if (userEntries == null || !userEntries.Any()) return;
@@ -246,8 +256,8 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
             RxApp.MainThreadScheduler.Schedule(() =>
                 Users.Add(new UserPresenter
                 {
-                    Guid = userEntry.Id,
-                    Name = userEntry.Name,
+                    Guid = userEntry.Guid,
+                    Name = userEntry.FIO,
                     Group = new GroupPresenter
                     {
                         Id = SelectedGroupItem!.Id,

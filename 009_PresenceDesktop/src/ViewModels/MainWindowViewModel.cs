@@ -16,8 +16,9 @@ public class MainWindowViewModel : ViewModelBase, IScreen
 {
     public MainWindowViewModel(IServiceProvider serviceProvider)
     {
-        // Needs StartViewModel from the container, which in turn needs IScreen to be resolvable.
-        Router.Navigate.Execute(serviceProvider.GetRequiredService<StartViewModel>())
+        // The start page is built here with this window as its host screen, since the container's
+        // IScreen is this very singleton, still under construction.
+        Router.Navigate.Execute(new StartViewModel(this))
             .ObserveOn(RxApp.MainThreadScheduler)
             .Subscribe();
     }

@@ -12,7 +12,7 @@ public class PresenceViewModel : ViewModelBase, IRoutableViewModel
     
     public string? UrlPathSegment { get; } = "presence";
     public IScreen HostScreen { get; }
-    public ReactiveCommand<Unit, Unit> GoBackCommand { get; }
+    public ReactiveCommand<Unit, IRoutableViewModel> GoBackCommand { get; }
     public PresenceViewModel(IScreen hostScreen)
     {
         // Throws ArgumentNullException when no host screen is supplied.

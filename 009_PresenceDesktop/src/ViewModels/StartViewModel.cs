@@ -14,9 +14,9 @@ public class StartViewModel : ViewModelBase, IRoutableViewModel
     
     public IScreen HostScreen { get; }
     public string? UrlPathSegment { get; } = "start";
-    public ReactiveCommand<Unit, Unit> OpenGroupCommand { get; }
-    public ReactiveCommand<Unit, Unit> OpenPresenceCommand { get; }
-    public ReactiveCommand<Unit, Unit> GoBackCommand { get; }
+    public ReactiveCommand<Unit, IRoutableViewModel> OpenGroupCommand { get; }
+    public ReactiveCommand<Unit, IRoutableViewModel> OpenPresenceCommand { get; }
+    public ReactiveCommand<Unit, IRoutableViewModel> GoBackCommand { get; }
 
     // ctor for DI with passing singleton HostScreen
     

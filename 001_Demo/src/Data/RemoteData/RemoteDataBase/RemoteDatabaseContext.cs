@@ -42,6 +42,18 @@ namespace Demo.Data.RemoteData.RemoteDataBase
                     presence.LessonNumber
                 });
 
+            // Группа => Users
+            modelBuilder.Entity<GroupDAO>()
+                .HasMany(g => g.Users)
+                .WithOne(u => u.Group)
+                .HasForeignKey(u => u.GroupID);
+
+            // Присутствие # Юзер
+            modelBuilder.Entity<PresenceDAO>()
+                .HasOne(p => p.userDAO)
+                .WithMany()
+                .HasForeignKey(p => p.UserGuid);
+
         }
 
     }

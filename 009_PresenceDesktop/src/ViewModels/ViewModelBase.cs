@@ -1,0 +1,7 @@
+using ReactiveUI;
+
+namespace Presence.Desktop.ViewModels;
+
+public class ViewModelBase : ReactiveObject
+{
+}

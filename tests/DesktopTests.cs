@@ -1,0 +1,96 @@
+using System.Reactive.Linq;
+using Microsoft.Extensions.DependencyInjection;
+using Presence.Desktop;
+using Presence.Desktop.DI;
+using Presence.Desktop.ViewModels;
+using ReactiveUI;
+
+namespace Presence.Tests;
+
+/// <summary>The desktop view models through the app's own container, with no window.</summary>
+public class DesktopTests : DatabaseTest
+{
+    private readonly ServiceProvider _provider;
+
+    public DesktopTests()
+    {
+        var services = new ServiceCollection();
+        services.AddCommonService();
+        _provider = services.BuildServiceProvider();
+        // App sets this at start; StartViewModel resolves its pages through it.
+        typeof(App).GetProperty(nameof(App.ServiceProvider))!.SetValue(null, _provider);
+    }
+
+    private static void WaitFor(Func<bool> condition)
+    {
+        for (var i = 0; i < 100 && !condition(); i++) Thread.Sleep(50);
+        Assert.True(condition());
+    }
+
+    private GroupViewModel GroupPageOn(int groupId)
+    {
+        var page = _provider.GetRequiredService<GroupViewModel>();
+        WaitFor(() => page.Groups.Count > 0);
+        page.SelectedGroupItem = page.Groups.Single(g => g.Id == groupId);
+        return page;
+    }
+
+    [Fact]
+    public void GroupPageLoadsGroupsAndTheChosenGroupsStudents()
+    {
+        var id = Seed("IP-21", "Ivanov", "Petrov");
+        Seed("IP-22", "Sidorov");
+
+        var page = GroupPageOn(id);
+
+        Assert.Equal(["IP-21", "IP-22"], page.Groups.Select(g => g.Name).Order());
+        WaitFor(() => page.Users.Count == 2);
+        Assert.Equal(["Ivanov", "Petrov"], page.Users.Select(u => u.Name).Order());
+    }
+
+    [Fact]
+    public void ImportThenReloadAddsTheFilesStudents()
+    {
+        var id = Seed("IP-21", "Ivanov");
+        var path = Path.GetTempFileName();
+        File.WriteAllLines(path, [$"Petrov {Guid.Empty} {id} IP-21", $"Sidorov {Guid.Empty} {id} IP-21"]);
+        var page = GroupPageOn(id);
+        WaitFor(() => page.Users.Count == 1);
+
+        _provider.GetRequiredService<Demo.Domain.UseCase.IUserUseCase>().ImportStudents(path);
+        page.SelectedGroupItem = page.Groups.Single(g => g.Id == id);
+
+        WaitFor(() => page.Users.Count == 3);
+    }
+
+    [Fact]
+    public async Task RenamesAndDeletesStudentsInTheDatabase()
+    {
+        var id = Seed("IP-21", "Ivanov", "Petrov", "Sidorov");
+        var page = GroupPageOn(id);
+        WaitFor(() => page.Users.Count == 3);
+
+        page.SelectedUserForUpdate = page.Users.Single(u => u.Name == "Ivanov");
+        page.NewFIO = "Smirnov";
+        await page.UpdateUserFIOCommand.Execute(page.SelectedUserForUpdate);
+        foreach (var user in page.Users.Where(u => u.Name != "Smirnov").ToList()) page.SelectedUsers.Add(user);
+        await page.RemoveSelectedUsersCommand.Execute(page.SelectedUsers);
+
+        Assert.Equal("Smirnov", Assert.Single(page.Users).Name);
+        Assert.Equal("Smirnov", Assert.Single(UseCases().Users.GetUsersByGroupID(id)).FIO);
+    }
+
+    [Fact]
+    public async Task RouterGoesFromStartToGroupPageAndBack()
+    {
+        Seed("IP-21");
+        var window = _provider.GetRequiredService<MainWindowViewModel>();
+        var start = Assert.IsType<StartViewModel>(window.Router.GetCurrentViewModel());
+
+        await start.OpenGroupCommand.Execute();
+        var group = Assert.IsType<GroupViewModel>(window.Router.GetCurrentViewModel());
+        await group.GoBackCommand.Execute();
+
+        Assert.Same(start, window.Router.GetCurrentViewModel());
+    }
+}
