@@ -10,7 +10,6 @@ if ! command -v pg_ctlcluster >/dev/null; then
     $SUDO env DEBIAN_FRONTEND=noninteractive apt-get install -y postgresql
 fi
 pg_isready -q -h localhost -p 5432 || $SUDO service postgresql start
-for i in $(seq 30); do pg_isready -q -h localhost -p 5432 && break; sleep 1; done
 $SUDO su postgres -c "cd / && psql -q -c \"ALTER USER postgres PASSWORD 'YOUR_PASSWORD'\""
 
 dotnet test Presence.sln
