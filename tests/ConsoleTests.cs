@@ -57,7 +57,7 @@ public class ConsoleTests : DatabaseTest
 
         Assert.Contains("Ошибка: The input string 'abc' was not in a correct format.\n=== Главное меню ===", output);
         Assert.Contains($"Ivanov | {ivanov} | IP-21 | {id} | 2 | False", output);
-        Assert.Equal(10, UseCases().Presence.GetPresenceByGroup(id).Count);
+        Assert.Equal(9, UseCases().Presence.GetPresenceByGroup(id).Count);
     }
 
     [Fact]

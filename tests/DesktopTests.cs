@@ -71,13 +71,29 @@ public class DesktopTests : DatabaseTest
         WaitFor(() => page.Users.Count == 3);
 
         page.SelectedUserForUpdate = page.Users.Single(u => u.Name == "Ivanov");
+        var changed = new List<string?>();
+        page.SelectedUserForUpdate.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
         page.NewFIO = "Smirnov";
         await page.UpdateUserFIOCommand.Execute(page.SelectedUserForUpdate);
+        Assert.Contains("Name", changed);
         foreach (var user in page.Users.Where(u => u.Name != "Smirnov").ToList()) page.SelectedUsers.Add(user);
         await page.RemoveSelectedUsersCommand.Execute(page.SelectedUsers);
 
         Assert.Equal("Smirnov", Assert.Single(page.Users).Name);
         Assert.Equal("Smirnov", Assert.Single(UseCases().Users.GetUsersByGroupID(id)).FIO);
+    }
+
+    [Fact]
+    public async Task RemovesAllStudentsOfTheChosenGroup()
+    {
+        var id = Seed("IP-21", "Ivanov", "Petrov");
+        var page = GroupPageOn(id);
+        WaitFor(() => page.Users.Count == 2);
+
+        await page.ButtonRemoveUsersByGroup.Execute();
+
+        Assert.Empty(page.Users);
+        Assert.Empty(UseCases().Users.GetUsersByGroupID(id));
     }
 
     [Fact]

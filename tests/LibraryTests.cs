@@ -157,15 +157,16 @@ public class PresenceUseCaseTests : DatabaseTest
     }
 
     [Fact]
-    public void GeneratesWeekFromTheDate()
+    public void GeneratesConsecutiveWeeksFromTheDate()
     {
         var id = Seed("IP-21", "Ivanov");
         var (_, _, presence, _) = UseCases();
 
         presence.GeneratePresenceWeek(1, 2, id, Monday);
+        presence.GeneratePresenceWeek(1, 2, id, Monday.AddDays(7));
 
         var dates = presence.GetPresenceByGroup(id).Select(p => p.Date).Distinct().Order().ToList();
-        Assert.Equal(Enumerable.Range(0, 8).Select(Monday.AddDays), dates);
+        Assert.Equal(Enumerable.Range(0, 14).Select(Monday.AddDays), dates);
     }
 
     [Fact]

@@ -248,11 +248,10 @@ public class PresenceUseCase : IPresenceUseCase{
     }
 
     /// <summary>
-    /// Loops i = 0..7, so eight consecutive days starting at date are generated, each through
-    /// GeneratePresence.
+    /// Generates seven consecutive days, date to date + 6, each through GeneratePresence.
     /// </summary>
     public bool GeneratePresenceWeek(int firstLesson, int lastLesson, int groupID, DateOnly date){
-        for (int i = 0; i < 8; i++){
+        for (int i = 0; i < 7; i++){
             GeneratePresence(firstLesson, lastLesson, groupID, date.AddDays(i));
         }
         return true;

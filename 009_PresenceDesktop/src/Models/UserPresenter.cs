@@ -7,7 +7,7 @@ using System.Reactive.Linq;
 namespace Presence.Desktop.Models;
 
 /// <summary>
-/// Selection and name changes raise no notifications, since these are plain auto-properties.
+/// A name change raises a notification so the grid shows the new name; selection raises none.
 /// </summary>
 public class UserPresenter : ReactiveObject
 {
@@ -15,7 +15,13 @@ public class UserPresenter : ReactiveObject
 
     public Guid Guid { get; set; }
 
-    public string Name { get; set; }
+    private string _name;
+
+    public string Name
+    {
+        get => _name;
+        set => this.RaiseAndSetIfChanged(ref _name, value);
+    }
 
     public GroupPresenter Group { get; set; }
 }

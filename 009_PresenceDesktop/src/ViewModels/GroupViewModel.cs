@@ -166,8 +166,7 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
                 }).Subscribe();
 
 
-                // UserPresenter.Name raises no change notification, so the grid may not show the
-                // new name until the row is redrawn.
+                // UserPresenter.Name raises a change notification, so the grid shows the new name.
                 SelectedUserForUpdate.Name = NewFIO;
             }, RxApp.MainThreadScheduler));
 
