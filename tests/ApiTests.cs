@@ -98,11 +98,12 @@ public class ApiTests : DatabaseTest, IDisposable
 
         Assert.Equal(HttpStatusCode.OK, (await _client.DeleteAsync($"api/Presence/user?userGuid={group.Users[0].Guid}")).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await _client.DeleteAsync($"api/Presence/user?userGuid={group.Users[0].Guid}")).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await Delete("api/Presence/range", new { start = "15.15.2026", end = "2026-12-15" })).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await Delete("api/Presence/range", new { start = "2026-12-15", end = "2026-12-15" })).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await Delete("api/Presence/range", new { start = "2026-12-15", end = "2026-12-15" })).StatusCode);
         Assert.Single((await _client.GetFromJsonAsync<PresenceGet>($"api/Presence?groupID={group.ID}"))!.users);
-        Assert.Equal(HttpStatusCode.OK, (await _client.DeleteAsync($"api/Presence/gruop?groupID={group.ID}")).StatusCode);
-        Assert.Equal(HttpStatusCode.NotFound, (await _client.DeleteAsync($"api/Presence/gruop?groupID={group.ID}")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await _client.DeleteAsync($"api/Presence/group?groupID={group.ID}")).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await _client.DeleteAsync($"api/Presence/group?groupID={group.ID}")).StatusCode);
 
         await _client.PostAsJsonAsync("api/Presence/generate", new { firstLesson = 1, lastLesson = 1, groupID = group.ID, date = "2026-12-14" });
         Assert.True(await (await _client.DeleteAsync("api/Admin/presence")).Content.ReadFromJsonAsync<bool>());

@@ -1,4 +1,8 @@
 using System.Reactive.Linq;
+using Demo.Data.RemoteData.RemoteDataBase;
+using Demo.Data.Repository;
+using Demo.Domain.Models;
+using Demo.Domain.UseCase;
 using Microsoft.Extensions.DependencyInjection;
 using Presence.Desktop;
 using Presence.Desktop.DI;
@@ -81,6 +85,46 @@ public class DesktopTests : DatabaseTest
 
         Assert.Equal("Smirnov", Assert.Single(page.Users).Name);
         Assert.Equal("Smirnov", Assert.Single(UseCases().Users.GetUsersByGroupID(id)).FIO);
+
+        // A rename whose student is gone from the database leaves the row as it was; no error escapes.
+        UseCases().Users.RemoveUserByGuid(page.SelectedUserForUpdate.Guid);
+        page.NewFIO = "Orlov";
+        await page.UpdateUserFIOCommand.Execute(page.SelectedUserForUpdate);
+        Assert.Equal("Smirnov", page.SelectedUserForUpdate.Name);
+    }
+
+    /// <summary>Holds back one group's student list until released, as a slow query would.</summary>
+    private class SlowUserUseCase(IGroupRepository groups, IUserRepository users, int slowGroup) : UserUseCase(groups, users), IUserUseCase
+    {
+        public readonly ManualResetEventSlim Release = new();
+        public volatile bool Holding;
+
+        public new List<User> GetUsersByGroupID(int groupID)
+        {
+            Holding |= groupID == slowGroup;
+            if (groupID == slowGroup) Release.Wait();
+            return base.GetUsersByGroupID(groupID);
+        }
+    }
+
+    [Fact]
+    public void AnEarlierPickThatLoadsLateDoesNotReplaceTheLastPicksStudents()
+    {
+        var first = Seed("IP-21", "Ivanov", "Petrov");
+        var second = Seed("IP-22", "Sidorov");
+        var db = new RemoteDatabaseContext();
+        var slow = new SlowUserUseCase(new SQLGroupRepositoryImpl(db), new SQLUserRepositoryImpl(db), first);
+        var page = new GroupViewModel(_provider.GetRequiredService<IGroupUseCase>(), slow, _provider.GetRequiredService<IScreen>());
+        WaitFor(() => page.Groups.Count == 2);
+
+        page.SelectedGroupItem = page.Groups.Single(g => g.Id == first);
+        WaitFor(() => slow.Holding);
+        page.SelectedGroupItem = page.Groups.Single(g => g.Id == second);
+        WaitFor(() => page.Users.Count == 1);
+        slow.Release.Set();
+        Thread.Sleep(500);
+
+        Assert.Equal(("Sidorov", second), (Assert.Single(page.Users).Name, page.Users[0].Group.Id));
     }
 
     [Fact]

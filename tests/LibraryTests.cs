@@ -203,10 +203,11 @@ public class PresenceUseCaseTests : DatabaseTest
         var all = presence.GetPresencebyAll(id);
         Assert.Equal(("IP-21", 4), (all.gruop_name, all.users.Count));
         Assert.Equal(2, presence.GetPresencebyAll(id, Monday, Monday).users.Count);
-        Assert.Equal(4, presence.GetPresencebyAll(id, Monday, null).users.Count);
+        Assert.Equal(2, presence.GetPresencebyAll(id, Monday.AddDays(1), null).users.Count);
+        Assert.Equal(2, presence.GetPresencebyAll(id, null, Monday).users.Count);
         var one = presence.GetPresencebyAll(id, Monday.AddDays(1), Monday.AddDays(2), petrov);
         Assert.Equal(("Petrov", Monday.AddDays(2)), (Assert.Single(one.users).FIO, one.users[0].date));
-        Assert.Throws<NullReferenceException>(() => presence.GetPresencebyAll(42));
+        Assert.Empty(presence.GetPresencebyAll(42).users);
     }
 
     [Fact]

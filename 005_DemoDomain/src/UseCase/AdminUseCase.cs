@@ -19,10 +19,12 @@ namespace Demo.Domain.UseCase
         {
             ExcelPackage.License.SetNonCommercialOrganization("Example Organization");
             
-            // This relative path resolves against the process working directory. The folder has to
-            // exist before the package is saved.
+            // This relative path resolves against the process working directory. The folder is
+            // created if missing, and an earlier export's file is replaced, not loaded.
             var folderPath = "TempExcelFiles"; 
             var filePath = Path.Combine(folderPath, "SampleScript.xlsx");
+            Directory.CreateDirectory(folderPath);
+            File.Delete(filePath);
 
             var users = GetPresenceByGroup(groupID);
 
@@ -82,8 +84,7 @@ namespace Demo.Domain.UseCase
             r.Save(null, "Users");
            
             
-            // Every path that reaches this line returns false.
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -92,7 +93,7 @@ namespace Demo.Domain.UseCase
         /// </summary>
         public List<Presence> GetPresenceByUser(Guid userGuid)
         {
-            var context = new DemoDbContext();
+            using var context = new DemoDbContext();
 
             // Include and ThenInclude load User and Group, which the mapping below reads. Without
             // them those navigations are not loaded.
@@ -107,11 +108,11 @@ namespace Demo.Domain.UseCase
             
             foreach (var presence in presences)
             {
-                // IsAttedance is filled from the stored IsAbsent column as it is.
+                // IsAttedance is the opposite of the stored IsAbsent column.
                 var temp = new Presence()
                 {
                     Date = presence.DateTime,
-                    IsAttedance = presence.IsAbsent,
+                    IsAttedance = !presence.IsAbsent,
                     LessonNumber = presence.LessonNumber,
                     User = new User()
                     {
@@ -133,7 +134,7 @@ namespace Demo.Domain.UseCase
 
         public List<Presence> GetPresenceByGroup(int groupID)
         {
-            var context = new DemoDbContext();
+            using var context = new DemoDbContext();
             
             // Filtering on User.GroupID goes through the navigation property. A group with no
             // records yields an empty list.
@@ -151,7 +152,7 @@ namespace Demo.Domain.UseCase
                 var temp = new Presence()
                 {
                     Date = presence.DateTime,
-                    IsAttedance = presence.IsAbsent,
+                    IsAttedance = !presence.IsAbsent,
                     LessonNumber = presence.LessonNumber,
                     User = new User()
                     {

@@ -25,10 +25,9 @@ public class GroupUseCase: IGroupUseCase
 
     public Group GetGroupById(int groupID)
     {
-        // The result is read without a null check, so a missing group throws here when res.Id is
-        // read.
         var res = new GroupRepository()
             .GetGroupById(groupID);
+        if (res == null) throw new Exception("Группа не найдена.");
         var group = new Group()
         {
             ID = res.Id,
@@ -98,9 +97,6 @@ public class GroupUseCase: IGroupUseCase
     // если есть пользователи ссылающиеся на группу или присутствия, связанные с пользователями из группы.
     public bool RemoveUsersByGroup(int groupID)
     {
-        // The repository result is discarded, so this method always returns true.
-        new GroupRepository().RemoveUsersByGroup(groupID);
-        
-        return true;
+        return new GroupRepository().RemoveUsersByGroup(groupID);
     }
 }

@@ -13,7 +13,7 @@ public class PresenceUseCase: IPresenceUseCase
 {
     public List<Presence> GetPresenceByGroup(int groupID)
     {
-        var context = new DemoDbContext();
+        using var context = new DemoDbContext();
             
         // Both includes are needed because the mapping reads User.FIO and User.Group.Name.
         var query = context.Presence
@@ -30,7 +30,7 @@ public class PresenceUseCase: IPresenceUseCase
             var temp = new Presence()
             {
                 Date = presence.DateTime,
-                IsAttedance = presence.IsAbsent,
+                IsAttedance = !presence.IsAbsent,
                 LessonNumber = presence.LessonNumber,
                 User = new User()
                 {
@@ -51,16 +51,16 @@ public class PresenceUseCase: IPresenceUseCase
     }
 
     /// <summary>
-    /// Selects only rows whose stored IsAbsent is false, filtered in the database.
+    /// Selects only rows whose stored IsAbsent is true, i.e. absences, filtered in the database.
     /// </summary>
     public List<Presence> GetFalsePresenceByGroup(int groupID)
     {
-        var context = new DemoDbContext();
+        using var context = new DemoDbContext();
             
         var query = context.Presence
             .Include(presence => presence.User)  // Eager load related User
             .ThenInclude(user => user.Group) // Eager load related Group
-            .Where(presence => presence.User.GroupID == groupID && presence.IsAbsent == false);  // Filter by groupID
+            .Where(presence => presence.User.GroupID == groupID && presence.IsAbsent == true);  // Filter by groupID
 
         var presences = query.ToList();
 
@@ -71,7 +71,7 @@ public class PresenceUseCase: IPresenceUseCase
             var temp = new Presence()
             {
                 Date = presence.DateTime,
-                IsAttedance = presence.IsAbsent,
+                IsAttedance = !presence.IsAbsent,
                 LessonNumber = presence.LessonNumber,
                 User = new User()
                 {
@@ -92,7 +92,7 @@ public class PresenceUseCase: IPresenceUseCase
     }
     public List<Presence> GetPresenceByUser(Guid userGuid)
     {
-        var context = new DemoDbContext();
+        using var context = new DemoDbContext();
         
         var query = context.Presence
             .Where(presence => presence.UserGuid == userGuid)
@@ -108,7 +108,7 @@ public class PresenceUseCase: IPresenceUseCase
             var temp = new Presence()
             {
                 Date = presence.DateTime,
-                IsAttedance = presence.IsAbsent,
+                IsAttedance = !presence.IsAbsent,
                 LessonNumber = presence.LessonNumber,
                 User = new User()
                 {
@@ -135,10 +135,10 @@ public class PresenceUseCase: IPresenceUseCase
     {
         var res = new PresenceRepository().GetPresenceByUser(userGuid);
 
-        List<Presence> result = res.Where(x => x.IsAbsent == false).Select(x => new Presence()
+        List<Presence> result = res.Where(x => x.IsAbsent == true).Select(x => new Presence()
             {
                 Date = x.DateTime,
-                IsAttedance = x.IsAbsent,
+                IsAttedance = !x.IsAbsent,
                 LessonNumber = x.LessonNumber,
                 User = new User()
                 {
@@ -165,7 +165,7 @@ public class PresenceUseCase: IPresenceUseCase
         List<Presence> result = res.Select(x => new Presence()
             {
                 Date = x.DateTime,
-                IsAttedance = x.IsAbsent,
+                IsAttedance = !x.IsAbsent,
                 LessonNumber = x.LessonNumber,
                 User = new User()
                 {
@@ -193,13 +193,13 @@ public class PresenceUseCase: IPresenceUseCase
         Guid userGuid = new Guid()
         )
     {
-        var context = new DemoDbContext();
+        using var context = new DemoDbContext();
         
         var query = context.Presence
             .Include(presence => presence.User)
             .Include(presence => presence.User.Group)
             .Where(presence => presence.User.GroupID == GroupID)
-            .Where(presence => start == null || end == null || (presence.DateTime >= start && presence.DateTime <= end))
+            .Where(presence => (start == null || presence.DateTime >= start) && (end == null || presence.DateTime <= end))
             .Where(presence => userGuid == Guid.Empty || presence.UserGuid == userGuid);
         
         var presences = query.ToList();
@@ -215,7 +215,7 @@ public class PresenceUseCase: IPresenceUseCase
                 FIO = presence.User.FIO,
                 lesson_number = presence.LessonNumber,
                 date = presence.DateTime,
-                isAttendance = presence.IsAbsent,
+                isAttendance = !presence.IsAbsent,
             };
             
             // Set on every pass. Every record shares the group filtered above, so any record gives
@@ -236,31 +236,28 @@ public class PresenceUseCase: IPresenceUseCase
 
     public bool DeletePresence()
     {
-        // The repository result is discarded, so this method always returns true.
         var presences = new PresenceRepository().DeletePresence();
 
-        return true;
+        return presences;
     }
 
     public bool DeletePresenceByGroup(int groupID)
     {
         var presences = new PresenceRepository().DeletePresenceByGroup(groupID);
 
-        return true;
+        return presences;
     }
 
     public bool DeletePresenceByUser(Guid userGuid)
     {
-        new PresenceRepository().DeletePresenceByUser(userGuid);
-        
-        return true;
+        return new PresenceRepository().DeletePresenceByUser(userGuid);
     }
 
     public bool DeletePresenceByRange(DateOnly start, DateOnly end)
     {
         var presences = new PresenceRepository().DeletePresenceByRange(start, end);
 
-        return true;
+        return presences;
     }
 
     /// <summary>

@@ -6,11 +6,12 @@ namespace Demo.Domain.UseCase;
 public class UserUseCase : IUserUseCase
 {
     /// <summary>
-    /// The repository result is not null-checked, so an unknown Guid throws on res.FIO.
+    /// Returns null for an unknown Guid.
     /// </summary>
     public User GetUserByGuid(Guid userGuid)
     {
         var res = new UserRepository().GetUserByGuid(userGuid);
+        if (res == null) return null;
         
         var user = new User()
         {
@@ -99,11 +100,12 @@ public class UserUseCase : IUserUseCase
 
     /// <summary>
     /// The lookup and the delete use two separate repository instances. A lookup that finds nothing
-    /// throws on res.Guid.
+    /// returns false.
     /// </summary>
     public bool RemoveUserByFIOnGroup(string FIO, int groupID)
     {
         var res = new UserRepository().GetUserByFIOnGroupID(FIO, groupID);
+        if (res == null) return false;
         
         return new UserRepository().RemoveUserByGuid(res.Guid);
     }

@@ -120,8 +120,8 @@ public class PresenceUseCase : IPresenceUseCase{
 
     /// <summary>
     /// Builds the report for a group. A default Guid means all users of the group; otherwise only
-    /// that user, and only if they belong to GroupID. Dates filter only when both start and end are
-    /// set, inclusive on both ends; with only one bound, no date filter is applied.
+    /// that user, and only if they belong to GroupID. Each date bound that is set filters, inclusive;
+    /// with neither, no date filter is applied.
     /// </summary>
     public PresenceGet GetPresencebyAll(int GroupID, DateOnly? start = null, DateOnly? end = null, Guid userGuid = default) {
         IEnumerable<UserLocalEntity> users = null;
@@ -145,10 +145,9 @@ public class PresenceUseCase : IPresenceUseCase{
             }
             
             foreach (var presence in allPresences) {
-                // Both bounds are needed; start = 2024-09-01 and end = 2024-09-07 keeps rows dated
-                // 1 through 7.
-                if (start != null && end != null) {
-                    if (presence.Date >= start && presence.Date <= end) {
+                // start = 2024-09-01 and end = 2024-09-07 keeps rows dated 1 through 7.
+                if (start != null || end != null) {
+                    if ((start == null || presence.Date >= start) && (end == null || presence.Date <= end)) {
                         a.Add(new UserForPresence{
                             FIO = user.FIO,
                             lesson_number = presence.LessonNumber,
@@ -167,9 +166,9 @@ public class PresenceUseCase : IPresenceUseCase{
             }
         }
         
-        // FirstOrDefault then .Name throws NullReferenceException if GroupID matches no group.
+        // A GroupID that matches no group gives an empty name (and no users).
         var p = new PresenceGet{
-            gruop_name = _repositoryGroupImpl.GetAllGroup().FirstOrDefault(x => x.ID == GroupID).Name,
+            gruop_name = _repositoryGroupImpl.GetAllGroup().FirstOrDefault(x => x.ID == GroupID)?.Name ?? "",
             users = a
         };
         return p;
@@ -197,12 +196,11 @@ public class PresenceUseCase : IPresenceUseCase{
 
 
     /// <summary>
-    /// The repository's result is dropped; this always reports true.
+    /// Returns the repository's answer: false when no lesson of the range was found.
     /// </summary>
     public bool IsAttedance(int firstLesson, int lastLesson, DateOnly date, Guid UserGuid)
     {
-        _repositoryPresenceImpl.IsAttedance(firstLesson, lastLesson, date, UserGuid);
-        return true;
+        return _repositoryPresenceImpl.IsAttedance(firstLesson, lastLesson, date, UserGuid);
     }
 
     /// <summary>

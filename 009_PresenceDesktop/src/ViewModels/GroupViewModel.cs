@@ -108,7 +108,8 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
     {
         HostScreen = hostScreen;
         _userUseCase = userUseCase;
-        Task.Run(() => LoadGroups(groupUseCase));
+        Task.Run(() => LoadGroups(groupUseCase))
+            .ContinueWith(t => Console.WriteLine(t.Exception!.InnerException!.Message), TaskContinuationOptions.OnlyOnFaulted);
         // Flag is true only when two or more students are selected; zero or one gives false.
         SelectedUsers.CollectionChanged += (_, _) =>
         {
@@ -124,7 +125,7 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
         ButtonRemoveUsersByGroup = ReactiveCommand.CreateFromTask(async () =>
         {
             if (Users == null || !Users.Any()) return;
-            foreach (var user in Users)
+            foreach (var user in Users.ToList())
             {
                 userUseCase.RemoveUserByGuid(user.Guid);
             }
@@ -137,14 +138,14 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
         RemoveSelectedUsersCommand = ReactiveCommand.CreateFromObservable((IEnumerable<UserPresenter> selectedUsers) => Observable.Start(() =>
         {
             if (SelectedUsers.Count == 0) return;
-            // A failed delete is not reported and does not put the rows back.
+            // A failed delete is written to the console; it does not put the rows back.
             Observable.StartAsync(async () =>
             {
                 foreach (var user in SelectedUsers.ToList())
                 {
                     userUseCase.RemoveUserByGuid(user.Guid);
                 }
-            });
+            }).Subscribe(_ => { }, e => Console.WriteLine(e.Message));
             // Iterates a copy because removing rows from Users can change SelectedUsers through
             // the grid binding.
             foreach (var user in SelectedUsers.ToList())
@@ -157,17 +158,17 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
             Observable.Start(() =>
             {
                 if (SelectedUserForUpdate == null || string.IsNullOrWhiteSpace(NewFIO)) return;
-                // The stored user is updated first, then the row is renamed.
+                // The stored user is updated first, then the row is renamed; a failed lookup or save
+                // is written to the console and leaves the row as it was.
                 Observable.StartAsync(async () =>
                 {
                     var user = userUseCase.GetUserByGuid(selectedUserForUpdate.Guid);
                     user.FIO = NewFIO;
                     userUseCase.UpdateUser(user);
-                }).Subscribe();
-
-
-                // UserPresenter.Name raises a change notification, so the grid shows the new name.
-                SelectedUserForUpdate.Name = NewFIO;
+                }).Subscribe(
+                    // UserPresenter.Name raises a change notification, so the grid shows the new name.
+                    _ => SelectedUserForUpdate.Name = NewFIO,
+                    e => Console.WriteLine(e.Message));
             }, RxApp.MainThreadScheduler));
 
         // Needs a selected group so the list can be reloaded after import; any error is written to
@@ -240,29 +241,32 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
     }
 
     /// <summary>
-    /// Clear and the adds are queued in order on the UI thread, so the old list is emptied before
-    /// new rows arrive.
+    /// Clear and the adds run as one step on the UI thread, and only while this group is still the
+    /// picked one, so a load for an earlier pick never mixes its students into the list.
     /// </summary>
     private async Task LoadUsers(int groupId)
     {
         var userEntries = _userUseCase.GetUsersByGroupID(groupId);
-        RxApp.MainThreadScheduler.Schedule(() => Users.Clear());
-
-        if (userEntries == null || !userEntries.Any()) return;
-
-        foreach (var userEntry in userEntries)
+        RxApp.MainThreadScheduler.Schedule(() =>
         {
-            RxApp.MainThreadScheduler.Schedule(() =>
+            if (SelectedGroupItem?.Id != groupId) return;
+            Users.Clear();
+
+            if (userEntries == null || !userEntries.Any()) return;
+
+            foreach (var userEntry in userEntries)
+            {
                 Users.Add(new UserPresenter
                 {
                     Guid = userEntry.Guid,
                     Name = userEntry.FIO,
                     Group = new GroupPresenter
                     {
-                        Id = SelectedGroupItem!.Id,
+                        Id = groupId,
                         Name = userEntry.Group.Name,
                     }
-                }));
-        }
+                });
+            }
+        });
     }
 }

@@ -17,7 +17,7 @@ namespace Demo.Data.Repository
         /// <summary>
         /// Date and lesson number join the user Guid as the stored key, one mark per triple.
         /// </summary>
-        void IsAttedance(int firstLesson, int lastLesson, DateOnly date, Guid UserGuid);
+        bool IsAttedance(int firstLesson, int lastLesson, DateOnly date, Guid UserGuid);
         List<PresenceLocalEntity> GeneratePresence(List<PresenceLocalEntity> presenceLocalEntities);
 
     }

@@ -125,9 +125,9 @@ namespace Demo.Data.Repository
 
         /// <summary>
         /// Marks lessons firstLesson to lastLesson inclusive on the date as missed for that user;
-        /// existing rows only, none are created.
+        /// existing rows only, none are created. False when no row matched.
         /// </summary>
-        public void IsAttedance(int firstLesson, int lastLesson, DateOnly date, Guid UserGuid)
+        public bool IsAttedance(int firstLesson, int lastLesson, DateOnly date, Guid UserGuid)
         {
             var items = _remoteDatabaseContext.PresenceDaos.Where(x => x.LessonNumber >= firstLesson && x.LessonNumber <= lastLesson && x.Date == date && x.UserGuid == UserGuid).ToList();
 
@@ -136,6 +136,7 @@ namespace Demo.Data.Repository
                 item.IsAttedance = false;
             }
             _remoteDatabaseContext.SaveChanges();
+            return items.Count != 0;
         }
     }
 }

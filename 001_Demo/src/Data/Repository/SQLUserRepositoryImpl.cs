@@ -75,11 +75,10 @@ namespace Demo.Data.Repository
         }
         public bool RemoveUserByFIOnGroup(string FIO, int groupID)
         {
-            // Only the first student with this FIO in the group is removed. Namesakes in the same
-            // group remain.
-            var DbUser = _remoteDatabaseContext.Users.FirstOrDefault(x => x.FIO == FIO && x.GroupID == groupID);
-            if (DbUser == null) return false;
-            _remoteDatabaseContext.Users.Remove(DbUser);
+            // Every student with this FIO in the group is removed, namesakes included.
+            var DbUser = _remoteDatabaseContext.Users.Where(x => x.FIO == FIO && x.GroupID == groupID).ToList();
+            if (DbUser.Count == 0) return false;
+            _remoteDatabaseContext.Users.RemoveRange(DbUser);
             _remoteDatabaseContext.SaveChanges();
             return true;
 

@@ -9,9 +9,9 @@ namespace Demo.Data.Repository
 	{
 		public List<GroupLocalEntity> GetAllGroup()
 		{
-			// Each call opens its own context and leaves it undisposed; the projection runs in
-			// SQL, so only ID and Name are read.
-			var db = new RemoteDatabaseContext();
+			// Each call opens its own context and disposes it; the projection runs in SQL, so
+			// only ID and Name are read.
+			using var db = new RemoteDatabaseContext();
 			var groups = db.Groups
 				.Select(s => new GroupLocalEntity
 				{

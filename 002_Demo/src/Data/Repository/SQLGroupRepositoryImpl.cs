@@ -24,7 +24,7 @@ namespace Demo.Data.Repository
 
 		public List<GroupLocalEntity> GetAllGroup()
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var groups = db.Groups
 				.Select(s => new GroupLocalEntity
 				{
@@ -39,7 +39,7 @@ namespace Demo.Data.Repository
 
 		public GroupLocalEntity GetGroupById(int ID)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var groups = db.Groups
 				.Where(w => w.ID == ID)
 				.Select(s => new GroupLocalEntity
@@ -59,7 +59,7 @@ namespace Demo.Data.Repository
 		/// </summary>
 		public GroupLocalEntity CreateGroup(string Name)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var group = new GroupDAO
 			{
 				Name = Name
@@ -76,7 +76,7 @@ namespace Demo.Data.Repository
 
 		public GroupLocalEntity UpdateGroup(GroupLocalEntity updatedGroup)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			// The lookup is tracked, so setting Name and calling SaveChanges issues an UPDATE of
 			// that row alone.
 			var hasGroup = db.Groups.FirstOrDefault(f => f.ID == updatedGroup.ID);
@@ -97,7 +97,7 @@ namespace Demo.Data.Repository
 
 		public bool RemoveGroupByID(int ID)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 
 			// Returns false without touching anything when no group has this ID.
 			var hasGroup = db.Groups.Any(a => a.ID == ID);

@@ -12,7 +12,7 @@ namespace Demo.Data.Repository
 
 		public List<PresenceLocalEntity> GetAllPresences()
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			// ToList comes before Select, so every presence row is loaded before the mapping runs
 			// in memory.
 			var presencies = db.PresenceDaos
@@ -33,7 +33,7 @@ namespace Demo.Data.Repository
 
 		public bool DeletePresence()
 		{
-		    var db = new RemoteDatabaseContext();
+		    using var db = new RemoteDatabaseContext();
 			// ExecuteDelete runs one DELETE straight away, without loading rows or calling
 			// SaveChanges.
 			db.PresenceDaos.ExecuteDelete();
@@ -45,7 +45,7 @@ namespace Demo.Data.Repository
 		/// </summary>
 		public bool DeletePresenceByGroup(int groupID)
 		{
-            var db = new RemoteDatabaseContext();
+            using var db = new RemoteDatabaseContext();
 			List<UserDAO> userdaos= db.Users.Where(w => w.GroupID == groupID).ToList();
 			List<Guid> userGuids = userdaos.Select(s => s.Guid).ToList();
 			List<PresenceDAO> presencedaos =db.PresenceDaos.Where(w=> userGuids.Contains(w.UserGuid)).ToList();
@@ -56,7 +56,7 @@ namespace Demo.Data.Repository
 
 		public bool DeletePresenceByRange(DateOnly start, DateOnly end)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			// Both ends are inclusive: 1 to 3 March clears the marks of all three days.
 			List<PresenceDAO> deletedonja = db.PresenceDaos.Where(w => w.Date <= end && w.Date >= start).ToList();
 			db.PresenceDaos.RemoveRange(deletedonja);
@@ -66,7 +66,7 @@ namespace Demo.Data.Repository
 
 		public bool DeletePresenceByUser(Guid userGuid)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			// Always returns true, even when nothing matched.
 			List<PresenceDAO> deletedonja = db.PresenceDaos.Where(w => w.UserGuid == userGuid).ToList();
 			db.PresenceDaos.RemoveRange(deletedonja);
@@ -80,7 +80,7 @@ namespace Demo.Data.Repository
 		/// </summary>
 		public List<PresenceLocalEntity> GeneratePresence(List<PresenceLocalEntity> presenceLocalEntities)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			List<PresenceDAO> presencedaos = new List<PresenceDAO>();
 			foreach (var presence in presenceLocalEntities)
 			{
@@ -103,15 +103,15 @@ namespace Demo.Data.Repository
 		public void IsAttedance(int firstLesson ,int lastLesson, DateOnly date, Guid UserGuid)
         {
 			
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			// The lesson range is inclusive on both ends, and ToList never returns null.
 			var temp = db.PresenceDaos.Where(w => w.LessonNumber >= firstLesson && w.LessonNumber <= lastLesson && UserGuid == w.UserGuid && date == w.Date).ToList();
 			if (temp != null)
 			{
 				foreach (var d in temp)
 				{
-					db.PresenceDaos.Where(w => w.LessonNumber == d.LessonNumber).ExecuteUpdateAsync(s => s.SetProperty(u => u.LessonNumber, d.LessonNumber));
-					db.SaveChangesAsync();
+					db.PresenceDaos.Where(w => w.LessonNumber == d.LessonNumber && w.UserGuid == UserGuid && w.Date == date).ExecuteUpdate(s => s.SetProperty(u => u.IsAttedance, false));
+					db.SaveChanges();
 				}
 				
 			}

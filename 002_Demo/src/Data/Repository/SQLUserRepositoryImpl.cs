@@ -21,7 +21,7 @@ namespace Demo.Data.Repository
 
 		public List<UserLocalEntity> GetAllUser()
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var users = db.Users
 				.Select(s => new UserLocalEntity
 				{
@@ -36,7 +36,7 @@ namespace Demo.Data.Repository
 
 		public UserLocalEntity GetUserByGuid(Guid guid)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var users = db.Users
 				.Where(w => w.Guid == guid)
 				.Select(s => new UserLocalEntity
@@ -53,7 +53,7 @@ namespace Demo.Data.Repository
 
 		public List<UserLocalEntity> GetUsersByGroupID(int groupID)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var users = db.Users
 				.Where(w => w.GroupID == groupID)
 				.Select(s => new UserLocalEntity
@@ -73,7 +73,7 @@ namespace Demo.Data.Repository
 		/// </summary>
 		public UserLocalEntity CreateUser(string FIO, string GroupName)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var userdao = new UserDAO
 			{
 				FIO = FIO,
@@ -96,7 +96,7 @@ namespace Demo.Data.Repository
 		/// </summary>
 		public bool RemoveUserByGuid(Guid guid)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var daos = db.Users.Any(a => a.Guid == guid);
 			if(!daos)
 				return false;
@@ -115,7 +115,7 @@ namespace Demo.Data.Repository
 		/// </summary>
 		public bool RemoveUserByFIOnGroup(string FIO, int groupID) 
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			var daos = db.Users.Any(a => a.FIO == FIO && a.GroupID == groupID);
 			if (!daos)
 				return false;
@@ -134,7 +134,7 @@ namespace Demo.Data.Repository
 		/// </summary>
 		public bool RemoveUsersByGroupID(int groupID)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 
 			var daos = db.Users.Any(a => a.GroupID == groupID);
 			if (!daos)
@@ -150,7 +150,7 @@ namespace Demo.Data.Repository
 
 		public UserLocalEntity UpdateUser(UserLocalEntity updatedUser)
 		{
-			var db = new RemoteDatabaseContext();
+			using var db = new RemoteDatabaseContext();
 			// A missing student is not an error: the input comes back unchanged and nothing is
 			// written.
 			var daos = db.Users.FirstOrDefault(f => f.Guid == updatedUser.Guid);

@@ -30,9 +30,9 @@ namespace presence_api.Controllers
             if (start != null && end != null)
             {
                 DateOnly startDate;
-                DateOnly.TryParse(start, out startDate);
+                if (!DateOnly.TryParse(start, out startDate)) return BadRequest("Invalid start date");
                 DateOnly endDate;
-                DateOnly.TryParse(end, out endDate);
+                if (!DateOnly.TryParse(end, out endDate)) return BadRequest("Invalid end date");
                 presence = _presenceUseCase.GetPresencebyAll(groupID,startDate, endDate, userGuid);
             }
             else
@@ -50,12 +50,12 @@ namespace presence_api.Controllers
                 return BadRequest("Invalid request");
             }
             DateOnly date;
-            DateOnly.TryParse(request.date, out date);
+            if (!DateOnly.TryParse(request.date, out date)) return BadRequest("Invalid date");
             bool result = _presenceUseCase.GeneratePresence(request.firstLesson, request.lastLesson, request.groupID, date);
             return Ok(result);
         }
 
-        [HttpDelete("gruop")]
+        [HttpDelete("group")]
         public ActionResult<bool> DeletePresenceByGroup(int groupID)
         {
             bool isRemoved = _presenceUseCase.DeletePresenceByGroup(groupID);
@@ -84,9 +84,9 @@ namespace presence_api.Controllers
         public ActionResult<bool> DeletePresenceByRange([FromBody] PresenceDeleteByRange request)
         {
             DateOnly start;
-            DateOnly.TryParse(request.start, out start);
+            if (!DateOnly.TryParse(request.start, out start)) return BadRequest("Invalid start date");
             DateOnly end;
-            DateOnly.TryParse(request.end, out end);
+            if (!DateOnly.TryParse(request.end, out end)) return BadRequest("Invalid end date");
             bool isRemoved = _presenceUseCase.DeletePresenceByRange(start, end);
             if (!isRemoved)
             {
@@ -101,7 +101,7 @@ namespace presence_api.Controllers
         public ActionResult<bool> UpdatePresence([FromBody] PresenceUpdate request)
         {
             DateOnly date;
-            DateOnly.TryParse(request.date, out date);
+            if (!DateOnly.TryParse(request.date, out date)) return BadRequest("Invalid date");
             bool isAttendance = _presenceUseCase.IsAttedance(request.firstLesson, request.lastLesson, date, request.UserGuid);
             if (!isAttendance)
             {

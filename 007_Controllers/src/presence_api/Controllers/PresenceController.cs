@@ -40,7 +40,7 @@ namespace presence_api.Controllers
         /// DELETE the Presence of a specific Group from the DB!
         /// </summary>
         /// <param name="groupID"></param>
-        [HttpDelete("gruop")]
+        [HttpDelete("group")]
         public ActionResult<bool> DeletePresenceByGroup(int groupID)
         {
             return Ok(true);
