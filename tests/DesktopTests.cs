@@ -101,8 +101,11 @@ public class DesktopTests : DatabaseTest
 
         public new List<User> GetUsersByGroupID(int groupID)
         {
-            Holding |= groupID == slowGroup;
-            if (groupID == slowGroup) Release.Wait();
+            if (groupID == slowGroup)
+            {
+                Holding = true;
+                Release.Wait();
+            }
             return base.GetUsersByGroupID(groupID);
         }
     }

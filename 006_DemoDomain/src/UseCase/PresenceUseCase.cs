@@ -146,16 +146,8 @@ public class PresenceUseCase : IPresenceUseCase{
             
             foreach (var presence in allPresences) {
                 // start = 2024-09-01 and end = 2024-09-07 keeps rows dated 1 through 7.
-                if (start != null || end != null) {
-                    if ((start == null || presence.Date >= start) && (end == null || presence.Date <= end)) {
-                        a.Add(new UserForPresence{
-                            FIO = user.FIO,
-                            lesson_number = presence.LessonNumber,
-                            date = presence.Date,
-                            isAttendance = presence.IsAttedance
-                        });
-                    }
-                } else {
+                // A bound left null does not filter.
+                if ((start == null || presence.Date >= start) && (end == null || presence.Date <= end)) {
                     a.Add(new UserForPresence{
                         FIO = user.FIO,
                         lesson_number = presence.LessonNumber,
