@@ -55,16 +55,16 @@ public class GroupConsoleUI
         Console.WriteLine($"Группа с ID {ID} Удалена");
     }
     
-    public void DisplayAllBoutGroup(int groupID)
+    public void DisplayUsersByGroup(int groupID)
     {
-        var groupBout = _userService.GetUsersByGroupID(groupID);
+        var users = _userService.GetUsersByGroupID(groupID);
         // Only a null result reaches the fallback message; an empty list still prints the header.
-        if (groupBout != null)
+        if (users != null)
         {
             Console.WriteLine("Имя"+"\t\t"+"|"+"Guid");
-            foreach (var bout in groupBout)
+            foreach (var user in users)
             {
-                Console.WriteLine($"{bout.FIO}  | {bout.Guid}");
+                Console.WriteLine($"{user.FIO}  | {user.Guid}");
             }
         }
         else

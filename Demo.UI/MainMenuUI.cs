@@ -58,7 +58,7 @@ public class MainMenuUI
                     case "3": _groupConsoleUI.CreateNewGroup(Read("Название группы: ")); break;
                     case "4": _groupConsoleUI.UpdateGroupName(Group.Parse(Read("ID и новое название группы: "))); break;
                     case "5": _groupConsoleUI.RemoveGroupByID(ReadInt("ID группы: ")); break;
-                    case "6": _groupConsoleUI.DisplayAllBoutGroup(ReadInt("ID группы: ")); break;
+                    case "6": _groupConsoleUI.DisplayUsersByGroup(ReadInt("ID группы: ")); break;
                     case "7": _userConsoleUI.DisplayAllUsers(); break;
                     case "8": _userConsoleUI.DisplayUserByGuid(Guid.Parse(Read("Guid студента: "))); break;
                     case "9": _userConsoleUI.UpdateUserByGuid(User.Parse(Read("ФИО Guid ID_группы Название_группы: "))); break;

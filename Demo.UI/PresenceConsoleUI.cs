@@ -13,11 +13,11 @@ public class PresenceConsoleUI
 
     public void DisplayPresenceByGroup(int groupID)
     {
-        var allGroups = _presenceService.GetPresenceByGroup(groupID);
-        if(allGroups != null)
+        var presences = _presenceService.GetPresenceByGroup(groupID);
+        if(presences != null)
         {
             Console.WriteLine($"User|Guid|Group|GroupID|Присутствие(имя урока)|IsPresence");
-            foreach(var presence in allGroups)
+            foreach(var presence in presences)
             {
                 Console.WriteLine($"{presence.User.FIO} | {presence.User.Guid} | {presence.User.Group.Name} | {presence.User.Group.ID} | {presence.LessonNumber} | {presence.IsAttedance}");
             }

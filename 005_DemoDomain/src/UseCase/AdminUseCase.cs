@@ -26,12 +26,12 @@ namespace Demo.Domain.UseCase
             Directory.CreateDirectory(folderPath);
             File.Delete(filePath);
 
-            var users = GetPresenceByGroup(groupID);
+            var presences = GetPresenceByGroup(groupID);
 
             // Distinct keeps first-seen order, so date columns follow query order, not calendar
             // order. For example, records dated the 5th, 3rd and 5th give two columns: the 5th,
             // then the 3rd.
-            var dates = users.Select(x => x.Date).Distinct().ToList();
+            var dates = presences.Select(x => x.Date).Distinct().ToList();
 
             // Create a new Excel package
             using (var package = new ExcelPackage(new FileInfo(filePath)))
@@ -51,7 +51,7 @@ namespace Demo.Domain.UseCase
                 
                 // Each presence record gets its own row at i + 2, below the header. A student with
                 // three records therefore fills three rows.
-                for (var i = 0; i < users.Count; i++)
+                for (var i = 0; i < presences.Count; i++)
                 {
                     for (int j = 0; j < dates.Count; j++)
                     {                    
@@ -59,17 +59,17 @@ namespace Demo.Domain.UseCase
                         // dates.
                         if (worksheet.Cells[i + 2, 1].Value == null)
                         {
-                            worksheet.Cells[i + 2, 1].Value = users[i].User.FIO;
-                            worksheet.Cells[i + 2, 2].Value = users[i].User.Group.Name;
+                            worksheet.Cells[i + 2, 1].Value = presences[i].User.FIO;
+                            worksheet.Cells[i + 2, 2].Value = presences[i].User.Group.Name;
                         }
                     
                         // Only the column whose date matches this record is filled. The other date
                         // cells in the row stay empty.
-                        if (users[i].Date == dates[j])
+                        if (presences[i].Date == dates[j])
                         {
                             // The flag is written as the text "True" or "False", not as a boolean
                             // cell value.
-                            worksheet.Cells[i + 2, j + 3].Value = users[i].IsAttedance == true ? "True" : "False";
+                            worksheet.Cells[i + 2, j + 3].Value = presences[i].IsAttedance == true ? "True" : "False";
                         }
                     }
                 }

@@ -85,12 +85,9 @@ public class GroupUseCase: IGroupUseCase
         };
     }
 
-    /// <summary>
-    /// The argument is named userID but is passed on as the group ID.
-    /// </summary>
-    public bool RemoveGroupByID(int userID)
+    public bool RemoveGroupByID(int groupID)
     {
-        return new GroupRepository().RemoveGroupByID(userID);
+        return new GroupRepository().RemoveGroupByID(groupID);
     }
 
     // Удалить присутствия удаляемой группы - не будет, т.к. при удалении группы - проверка на защиту от удаления,

@@ -12,11 +12,11 @@ public class Group{
     /// word, and input with no space throws IndexOutOfRangeException.
     /// </summary>
     public static Group Parse(string input){
-        var g = input.Split(" ");
+        var parts = input.Split(" ");
         return new Group()
         {
-            ID = Convert.ToInt32(g[0]),
-            Name = g[1]
+            ID = Convert.ToInt32(parts[0]),
+            Name = parts[1]
         };
     }
 }

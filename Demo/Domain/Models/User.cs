@@ -15,19 +15,19 @@ public class User{
     /// fourth are ignored, so FIO and group name must be single words.
     /// </summary>
     public static User Parse(string input){
-        var u = input.Split(" ");
+        var parts = input.Split(" ");
         
-        if(u.Length < 4){ 
+        if(parts.Length < 4){ 
             throw new FormatException("Input string does not have the expected number of elements.");
         }
 
         try{
             return new User(){
-                FIO = u[0],
-                Guid = Guid.Parse(u[1]),
+                FIO = parts[0],
+                Guid = Guid.Parse(parts[1]),
                 Group = new Group(){
-                    ID = Convert.ToInt32(u[2]),
-                    Name = u[3]
+                    ID = Convert.ToInt32(parts[2]),
+                    Name = parts[3]
                 }
             };
         } catch (FormatException ex){

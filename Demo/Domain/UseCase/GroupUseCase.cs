@@ -103,12 +103,11 @@ public class GroupUseCase: IGroupUseCase
     }
     
     /// <summary>
-    /// The parameter is passed to the repository as a group ID. The students of the group are
-    /// handled separately by RemoveUsersByGroup.
+    /// The students of the group are handled separately by RemoveUsersByGroup.
     /// </summary>
-    public bool RemoveGroupByID(int userID)
+    public bool RemoveGroupByID(int groupID)
     {
-        return _repositoryGroupImpl.RemoveGroupByID(userID);
+        return _repositoryGroupImpl.RemoveGroupByID(groupID);
     }
 
     public bool RemoveUsersByGroup(int groupID)

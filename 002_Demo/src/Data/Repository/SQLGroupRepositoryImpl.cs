@@ -40,7 +40,7 @@ namespace Demo.Data.Repository
 		public GroupLocalEntity GetGroupById(int ID)
 		{
 			using var db = new RemoteDatabaseContext();
-			var groups = db.Groups
+			var group = db.Groups
 				.Where(w => w.ID == ID)
 				.Select(s => new GroupLocalEntity
 				{
@@ -49,7 +49,7 @@ namespace Demo.Data.Repository
 
 				})
 				.FirstOrDefault();
-			return groups;
+			return group;
 
 		}
 
@@ -79,17 +79,17 @@ namespace Demo.Data.Repository
 			using var db = new RemoteDatabaseContext();
 			// The lookup is tracked, so setting Name and calling SaveChanges issues an UPDATE of
 			// that row alone.
-			var hasGroup = db.Groups.FirstOrDefault(f => f.ID == updatedGroup.ID);
+			var groupdao = db.Groups.FirstOrDefault(f => f.ID == updatedGroup.ID);
 
 
 			// A missing group is not an error: the input comes back unchanged and nothing is
 			// written.
-			if (hasGroup == null)
+			if (groupdao == null)
 			{
 				return updatedGroup;
 			}
 
-			hasGroup.Name = updatedGroup.Name;
+			groupdao.Name = updatedGroup.Name;
 
 			db.SaveChanges();
 			return updatedGroup;

@@ -58,8 +58,8 @@ namespace Demo.Data.Repository
 		{
 			using var db = new RemoteDatabaseContext();
 			// Both ends are inclusive: 1 to 3 March clears the marks of all three days.
-			List<PresenceDAO> deletedonja = db.PresenceDaos.Where(w => w.Date <= end && w.Date >= start).ToList();
-			db.PresenceDaos.RemoveRange(deletedonja);
+			List<PresenceDAO> deletedpresences = db.PresenceDaos.Where(w => w.Date <= end && w.Date >= start).ToList();
+			db.PresenceDaos.RemoveRange(deletedpresences);
 			db.SaveChanges();
 			return true;
 		}
@@ -68,8 +68,8 @@ namespace Demo.Data.Repository
 		{
 			using var db = new RemoteDatabaseContext();
 			// Always returns true, even when nothing matched.
-			List<PresenceDAO> deletedonja = db.PresenceDaos.Where(w => w.UserGuid == userGuid).ToList();
-			db.PresenceDaos.RemoveRange(deletedonja);
+			List<PresenceDAO> deletedpresences = db.PresenceDaos.Where(w => w.UserGuid == userGuid).ToList();
+			db.PresenceDaos.RemoveRange(deletedpresences);
 			db.SaveChanges();
 			return true;
 		}

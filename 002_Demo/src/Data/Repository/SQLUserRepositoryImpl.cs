@@ -37,7 +37,7 @@ namespace Demo.Data.Repository
 		public UserLocalEntity GetUserByGuid(Guid guid)
 		{
 			using var db = new RemoteDatabaseContext();
-			var users = db.Users
+			var user = db.Users
 				.Where(w => w.Guid == guid)
 				.Select(s => new UserLocalEntity
 				{
@@ -47,7 +47,7 @@ namespace Demo.Data.Repository
 				})
 				.FirstOrDefault();
 
-			return users;
+			return user;
 
 		}
 
@@ -97,8 +97,8 @@ namespace Demo.Data.Repository
 		public bool RemoveUserByGuid(Guid guid)
 		{
 			using var db = new RemoteDatabaseContext();
-			var daos = db.Users.Any(a => a.Guid == guid);
-			if(!daos)
+			var hasUser = db.Users.Any(a => a.Guid == guid);
+			if(!hasUser)
 				return false;
 
 			var deleteduser = db.Users.Where(w => w.Guid == guid).ToList();
@@ -116,8 +116,8 @@ namespace Demo.Data.Repository
 		public bool RemoveUserByFIOnGroup(string FIO, int groupID) 
 		{
 			using var db = new RemoteDatabaseContext();
-			var daos = db.Users.Any(a => a.FIO == FIO && a.GroupID == groupID);
-			if (!daos)
+			var hasUser = db.Users.Any(a => a.FIO == FIO && a.GroupID == groupID);
+			if (!hasUser)
 				return false;
 
 			var deleteduser = db.Users.Where(w => w.FIO == FIO && w.GroupID == groupID).ToList();
@@ -136,8 +136,8 @@ namespace Demo.Data.Repository
 		{
 			using var db = new RemoteDatabaseContext();
 
-			var daos = db.Users.Any(a => a.GroupID == groupID);
-			if (!daos)
+			var hasUsers = db.Users.Any(a => a.GroupID == groupID);
+			if (!hasUsers)
 				return false;
 
 			var deleteduser = db.Users.Where(w => w.GroupID == groupID).ToList();
@@ -153,16 +153,16 @@ namespace Demo.Data.Repository
 			using var db = new RemoteDatabaseContext();
 			// A missing student is not an error: the input comes back unchanged and nothing is
 			// written.
-			var daos = db.Users.FirstOrDefault(f => f.Guid == updatedUser.Guid);
+			var userdao = db.Users.FirstOrDefault(f => f.Guid == updatedUser.Guid);
 
-			if (daos == null)
+			if (userdao == null)
 			{
 				return updatedUser;
 			}
 
-			daos.FIO = updatedUser.FIO;
+			userdao.FIO = updatedUser.FIO;
 			// Moving a student to another group is done here simply by writing the new GroupID.
-			daos.GroupID=updatedUser.GroupID;
+			userdao.GroupID=updatedUser.GroupID;
 
 			db.SaveChanges();
 			return updatedUser;
