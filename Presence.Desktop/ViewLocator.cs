@@ -20,7 +20,6 @@ public class ViewLocator : IViewLocator
         StartViewModel context => new Views.StartView{DataContext = context},
         GroupViewModel context => new Views.GroupView{DataContext = context},
         PresenceViewModel context => new Views.PresenceView { DataContext = context },
-       
-                var _ => throw new ArgumentOutOfRangeException(nameof(viewModel))
+        _ => throw new ArgumentOutOfRangeException(nameof(viewModel))
     };
 }

@@ -17,7 +17,7 @@ class Program
         builder.Services.AddSwaggerGen();
 
         builder.Services.AddGroupServices();
-        builder.Services.AddUserServices(); ;
+        builder.Services.AddUserServices();
         builder.Services.AddPresenceServices(); 
 
         var app = builder.Build();

@@ -11,5 +11,5 @@ public class PresencePresenter
     public bool IsAttedance { get; set; } = false;
     public DateOnly Date { get; set; }
     public int LessonNumber { get; set; }
-    public Models.UserPresenter user { get; set; }
+    public UserPresenter user { get; set; }
 }

@@ -113,11 +113,7 @@ public class GroupViewModel : ViewModelBase, IRoutableViewModel
         // Flag is true only when two or more students are selected; zero or one gives false.
         SelectedUsers.CollectionChanged += (_, _) =>
         {
-            IsMultipleUsersSelected = SelectedUsers.Count switch
-            {
-                > 1 => true,
-                _ => false
-            };
+            IsMultipleUsersSelected = SelectedUsers.Count > 1;
         };
 
         // Deletes every listed student one at a time, then clears the list; an empty list does

@@ -236,16 +236,12 @@ public class PresenceUseCase: IPresenceUseCase
 
     public bool DeletePresence()
     {
-        var presences = new PresenceRepository().DeletePresence();
-
-        return presences;
+        return new PresenceRepository().DeletePresence();
     }
 
     public bool DeletePresenceByGroup(int groupID)
     {
-        var presences = new PresenceRepository().DeletePresenceByGroup(groupID);
-
-        return presences;
+        return new PresenceRepository().DeletePresenceByGroup(groupID);
     }
 
     public bool DeletePresenceByUser(Guid userGuid)
@@ -255,9 +251,7 @@ public class PresenceUseCase: IPresenceUseCase
 
     public bool DeletePresenceByRange(DateOnly start, DateOnly end)
     {
-        var presences = new PresenceRepository().DeletePresenceByRange(start, end);
-
-        return presences;
+        return new PresenceRepository().DeletePresenceByRange(start, end);
     }
 
     /// <summary>

@@ -60,7 +60,7 @@ namespace Demo.Data.Repository
                     Name = Name
                 };
 
-                var creating = _remoteDatabaseContext.Groups.Add(group);
+                _remoteDatabaseContext.Groups.Add(group);
 
                 // ID is read only after SaveChanges because the database assigns it on insert.
                 _remoteDatabaseContext.SaveChanges();

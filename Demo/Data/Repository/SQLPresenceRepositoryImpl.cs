@@ -15,7 +15,6 @@ namespace Demo.Data.Repository
 
         public SQLPresenceRepositoryImpl(RemoteDatabaseContext remoteDatabaseContext)
         {
-            GetAllPresence = new List<PresenceLocalEntity>();
             _remoteDatabaseContext = remoteDatabaseContext;
             // Loaded once when the repository is built; later inserts, deletes and updates made
             // here do not change this list.

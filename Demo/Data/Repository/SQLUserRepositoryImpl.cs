@@ -52,15 +52,14 @@ namespace Demo.Data.Repository
                 Guid = Guid.NewGuid(),
                 GroupID = DbGroup.ID,
             };
-            var userSQl = _remoteDatabaseContext.Users.Add(user);
+            _remoteDatabaseContext.Users.Add(user);
             _remoteDatabaseContext.SaveChanges();
-            var userLocal =new UserLocalEntity()
+            return new UserLocalEntity()
             {
                 FIO = FIO,
                 Guid = user.Guid,
                 GroupID = DbGroup.ID,
             };
-            return userLocal;
         }
 
 
@@ -76,9 +75,9 @@ namespace Demo.Data.Repository
         public bool RemoveUserByFIOnGroup(string FIO, int groupID)
         {
             // Every student with this FIO in the group is removed, namesakes included.
-            var DbUser = _remoteDatabaseContext.Users.Where(x => x.FIO == FIO && x.GroupID == groupID).ToList();
-            if (DbUser.Count == 0) return false;
-            _remoteDatabaseContext.Users.RemoveRange(DbUser);
+            var DbUsers = _remoteDatabaseContext.Users.Where(x => x.FIO == FIO && x.GroupID == groupID).ToList();
+            if (DbUsers.Count == 0) return false;
+            _remoteDatabaseContext.Users.RemoveRange(DbUsers);
             _remoteDatabaseContext.SaveChanges();
             return true;
 

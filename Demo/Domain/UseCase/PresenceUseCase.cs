@@ -30,7 +30,7 @@ public class PresenceUseCase : IPresenceUseCase{
             .GetAllUser().Where(user => user.GroupID == groupID).ToList();
         // Group name and FIO are looked up again for every presence row, so cost grows with rows
         // times users.
-        List<Presence> p = _repositoryPresenceImpl.GetAllPresences().Where(x => 
+        return _repositoryPresenceImpl.GetAllPresences().Where(x => 
             usersByGroup.Any(user => user.Guid == x.UserGuid)).Select(presence =>     
                 new Presence{
                     User = new User{Guid = presence.UserGuid, Group = new Group{ID = groupID, 
@@ -41,7 +41,6 @@ public class PresenceUseCase : IPresenceUseCase{
                     IsAttedance = presence.IsAttedance,
                 }
             ).ToList();
-        return p;
     }
 
     /// <summary>
@@ -50,7 +49,7 @@ public class PresenceUseCase : IPresenceUseCase{
     public List<Presence> GetFalsePresenceByGroup(int groupID){
                 List<UserLocalEntity> usersByGroup = _repositoryUserImpl
             .GetAllUser().Where(user => user.GroupID == groupID).ToList();
-        List<Presence> p = _repositoryPresenceImpl.GetAllPresences().Where(x => 
+        return _repositoryPresenceImpl.GetAllPresences().Where(x => 
             usersByGroup.Any(user => user.Guid == x.UserGuid) && x.IsAttedance == false).Select(presence =>
                 new Presence{
                     User = new User{Guid = presence.UserGuid, Group = new Group{ID = groupID, 
@@ -61,7 +60,6 @@ public class PresenceUseCase : IPresenceUseCase{
                     IsAttedance = presence.IsAttedance,
                 }
             ).ToList();
-        return p;
     }
 
     /// <summary>
@@ -70,7 +68,7 @@ public class PresenceUseCase : IPresenceUseCase{
     /// </summary>
     public List<Presence> GetPresenceByUser(Guid userGuid){
         UserLocalEntity user = _repositoryUserImpl.GetUserByGuid(userGuid);
-        List<Presence> x = _repositoryPresenceImpl.GetAllPresences().Where(p => userGuid == p.UserGuid).Select(presence => 
+        return _repositoryPresenceImpl.GetAllPresences().Where(p => userGuid == p.UserGuid).Select(presence => 
             new Presence{
                 User = new User{Guid = user.Guid, Group = new Group{ID = user.GroupID, Name = _repositoryGroupImpl.GetAllGroup().First(group => group.ID == user.GroupID).Name},FIO = user.FIO},
                 LessonNumber = presence.LessonNumber,
@@ -78,7 +76,6 @@ public class PresenceUseCase : IPresenceUseCase{
                 IsAttedance = presence.IsAttedance
             }
         ).ToList();
-        return x;
     }
 
     /// <summary>
@@ -86,7 +83,7 @@ public class PresenceUseCase : IPresenceUseCase{
     /// </summary>
     public List<Presence> GetFalsePresenceByUser(Guid userGuid){
         UserLocalEntity user = _repositoryUserImpl.GetUserByGuid(userGuid);
-        List<Presence> x = _repositoryPresenceImpl.GetAllPresences().Where(p => userGuid == p.UserGuid && p.IsAttedance == false).Select(presence => 
+        return _repositoryPresenceImpl.GetAllPresences().Where(p => userGuid == p.UserGuid && p.IsAttedance == false).Select(presence => 
             new Presence{
                 User = new User{Guid = user.Guid, Group = new Group{ID = user.GroupID, Name = _repositoryGroupImpl.GetAllGroup().First(group => group.ID == user.GroupID).Name},FIO = user.FIO},
                 LessonNumber = presence.LessonNumber,
@@ -94,7 +91,6 @@ public class PresenceUseCase : IPresenceUseCase{
                 IsAttedance = presence.IsAttedance
             }
         ).ToList();
-        return x;
     }
 
     /// <summary>
@@ -103,7 +99,7 @@ public class PresenceUseCase : IPresenceUseCase{
     public List<Presence> GetPresenceByGroupByTime(int groupID, DateOnly date){
         List<UserLocalEntity> usersByGroup = _repositoryUserImpl
             .GetAllUser().Where(user => user.GroupID == groupID).ToList();
-        List<Presence> p = _repositoryPresenceImpl.GetAllPresences().Where(x => 
+        return _repositoryPresenceImpl.GetAllPresences().Where(x => 
             usersByGroup.Any(user => user.Guid == x.UserGuid && x.Date == date)).Select(presence =>
                 new Presence{
                     User = new User{Guid = presence.UserGuid, Group = new Group{ID = groupID, 
@@ -114,7 +110,6 @@ public class PresenceUseCase : IPresenceUseCase{
                     IsAttedance = presence.IsAttedance,
                 }
             ).ToList();
-        return p;
     }
 
 
@@ -131,7 +126,7 @@ public class PresenceUseCase : IPresenceUseCase{
         } else {
             users = _repositoryUserImpl.GetAllUser().Where(x => x.GroupID == GroupID && x.Guid == userGuid);
         }
-        var a = new List<UserForPresence>();
+        var result = new List<UserForPresence>();
         
         foreach (var user in users) {
             IEnumerable<PresenceLocalEntity> allPresences;
@@ -148,7 +143,7 @@ public class PresenceUseCase : IPresenceUseCase{
                 // start = 2024-09-01 and end = 2024-09-07 keeps rows dated 1 through 7.
                 // A bound left null does not filter.
                 if ((start == null || presence.Date >= start) && (end == null || presence.Date <= end)) {
-                    a.Add(new UserForPresence{
+                    result.Add(new UserForPresence{
                         FIO = user.FIO,
                         lesson_number = presence.LessonNumber,
                         date = presence.Date,
@@ -159,11 +154,10 @@ public class PresenceUseCase : IPresenceUseCase{
         }
         
         // A GroupID that matches no group gives an empty name (and no users).
-        var p = new PresenceGet{
+        return new PresenceGet{
             gruop_name = _repositoryGroupImpl.GetAllGroup().FirstOrDefault(x => x.ID == GroupID)?.Name ?? "",
-            users = a
+            users = result
         };
-        return p;
     }
 
 
@@ -205,11 +199,11 @@ public class PresenceUseCase : IPresenceUseCase{
         List<UserLocalEntity> users = _repositoryUserImpl.GetAllUser().Where(x => x.GroupID == groupID).ToList();
         String groupName = _repositoryGroupImpl.GetAllGroup().First(group => group.ID == groupID).Name;
 
-        List<Presence> p = new List<Presence>();
+        List<Presence> presences = new List<Presence>();
         // Lesson range is inclusive on both ends.
         for (int i = firstLesson; i <= lastLesson; i++) {
             foreach (UserLocalEntity user in users) {
-                p.Add(new Presence {
+                presences.Add(new Presence {
                     User = new User { 
                         Group = new Group { 
                             ID = groupID, 
@@ -225,7 +219,7 @@ public class PresenceUseCase : IPresenceUseCase{
             }
         }
         
-        List<PresenceLocalEntity> list = p.Select(x => new PresenceLocalEntity{
+        List<PresenceLocalEntity> list = presences.Select(x => new PresenceLocalEntity{
             UserGuid = x.User.Guid,
             IsAttedance = x.IsAttedance,
             LessonNumber = x.LessonNumber,

@@ -66,7 +66,7 @@ public class UserUseCase : IUserUseCase{
 
         Group? group = GetAllGroups().FirstOrDefault(it => groupID == it.ID);
         if (group == null) throw new Exception("bello");
-        List<User> getUsersByGroup = users.Select(userLocal => new User{
+        return users.Select(userLocal => new User{
             FIO = userLocal.FIO,
             Guid = userLocal.Guid,
             Group = new Group{
@@ -74,9 +74,6 @@ public class UserUseCase : IUserUseCase{
                 ID = group.ID
             }
         }).ToList();
-
-        
-        return getUsersByGroup;
     }
     
 
