@@ -77,11 +77,11 @@ namespace Demo.Domain.UseCase
                 package.Save();
             }
 
-            var r = new ExcelRepository();
+            var excelRepository = new ExcelRepository();
             
-            r.Save("Presence");
+            excelRepository.Save("Presence");
 
-            r.Save(null, "Users");
+            excelRepository.Save(null, "Users");
            
             
             return true;
